@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class galleryCondition : MonoBehaviour {
+	
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}
