@@ -115,6 +115,7 @@ public class dataManager : MonoBehaviour {
 
         if (!File.Exists(s_file))
         {
+            loadG();
             return false;
         }
 
