@@ -56,8 +56,8 @@ public class startTest : playerTest {
         Assert.Equal("game", SceneManager.loadedScene);
         Assert.Equal("edit_abnormal", dataManager.scrollFolder);
         p.Wait(1);
-        Assert.NotNull(find("button08"));
-        Assert.Null(find("button09"));
+        Assert.NotNull(find("button07"));
+        Assert.Null(find("button08"));
     }
 
     [Fact]
