@@ -6,48 +6,6 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class gameTest : playerTest {
-    // from an edit scene into the game, through the count-in
-    void play(string folder = "edit_normal") {
-        start(folder);
-        waitFor(() => find("return") != null);
-        waitFor(() => gameBg.Play);
-    }
-
-    static GameObject[] buttons() {
-        return SceneManager.objects.Where(o => o.name.Length == 8 && o.name.StartsWith("button")).ToArray();
-    }
-
-    static float x(GameObject o) { return o.transform.position.x; }
-    static string state(string name) { return find(name).GetComponent<Animator>().state; }
-    static bool shown(string name) { return find(name).GetComponent<Renderer>().enabled; }
-
-    // the next button to reach the centre
-    static GameObject next() {
-        return buttons().Where(b => b.GetComponent<Renderer>().enabled && x(b) < -0.3f && x(b) > -6).OrderBy(b => -x(b)).First();
-    }
-
-    // the gesture that the button asks for, released when it stands at about `at`
-    void hit(float at = -0.05f) {
-        var b = next();
-        waitFor(() => x(b) >= at);
-        switch (b.GetComponent<Animator>().state) {
-            case "tap": p.Tap(); break;
-            case "flick_u": p.Flick("up"); break;
-            case "flick_d": p.Flick("down"); break;
-            case "flick_l": p.Flick("left"); break;
-            case "flick_r": p.Flick("right"); break;
-        }
-    }
-
-    // a tap with no button in reach (none unhit within 1.1 of the centre), once the last miss is over
-    void miss() {
-        int heart = dataManager.Heart;
-        waitFor(() => buttons().All(b => !b.GetComponent<Animator>().state?.EndsWith("_gray") ?? true)
-            && buttons().All(b => !b.GetComponent<Renderer>().enabled || b.transform.localScale.x != 1 || Math.Abs(x(b)) > 1.1f));
-        p.Tap();
-        Assert.Equal(heart - 1, dataManager.Heart);
-    }
-
     // how far the moving scroll goes in a frame
     float speed() {
         var before = new[] { "scrollA", "scrollB", "scrollC" }.Select(n => x(find(n))).ToArray();
