@@ -4,15 +4,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class configTest : playerTest {
-    void loads(string scene) { waitFor(() => SceneManager.loadedScene == scene, 200); }
-
-    void faded() { waitFor(() => find("transition") == null); }
-
     [Fact]
     public void configTogglesAreSavedForTheNextStart() {
-        start("title");
-        faded();
-        p.Wait(1);
+        titleShown();
         p.Click("button4");
         loads("config");
         faded();

@@ -4,10 +4,6 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class galleryTest : playerTest {
-    void loads(string scene) { waitFor(() => SceneManager.loadedScene == scene, 200); }
-
-    void faded() { waitFor(() => find("transition") == null); }
-
     // the scene, started with this save data
     void open(string scene, SaveData data) {
         start(scene);
@@ -76,9 +72,7 @@ public class galleryTest : playerTest {
 
     [Fact]
     public void debugTogglesResetsAndTheTitleSaves() {
-        start("title");
-        faded();
-        p.Wait(1);
+        titleShown();
         p.Click("button_debug");
         loads("debug");
         p.Wait(1);

@@ -46,6 +46,18 @@ public abstract class playerTest : IDisposable {
         }
     }
 
+    protected void loads(string scene) { waitFor(() => SceneManager.loadedScene == scene, 200); }
+
+    // the scene's fade-in is over
+    protected void faded() { waitFor(() => find("transition") == null); }
+
+    // the title's menu, after its fade-in
+    protected void titleShown() {
+        start("title");
+        faded();
+        p.Wait(1);
+    }
+
     // from an edit scene into the game, through the count-in
     protected void play(string folder = "edit_normal") {
         start(folder);

@@ -3,8 +3,6 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class resultTest : playerTest {
-    void loads(string scene) { waitFor(() => SceneManager.loadedScene == scene, 200); }
-
     // the result of a game with these counts, its screen faded in
     void result(string folder = "edit_normal") {
         start("result");
@@ -16,7 +14,7 @@ public class resultTest : playerTest {
         dataManager.EvalMiss = 3;
         dataManager.ComboMax = 12;
         dataManager.result(true);
-        waitFor(() => find("transition") == null);
+        faded();
     }
 
     // the digits name00… (or name0…) that show, each its animator's state less the "n"
@@ -70,7 +68,7 @@ public class resultTest : playerTest {
         dataManager.EvalPerfect = 40;
         dataManager.ComboMax = 7;
         dataManager.result(true);
-        waitFor(() => find("transition") == null);
+        faded();
         Assert.Equal("1000", digits("point", "0"));
         Assert.Equal("40", digits("jump", "0"));
         Assert.Equal("7", digits("combo", "0"));
@@ -82,22 +80,20 @@ public class resultTest : playerTest {
 
     [Fact]
     public void rankingGoesBackWhereItCameFrom() {
-        start("title");
-        waitFor(() => find("transition") == null);
-        p.Wait(1);
+        titleShown();
         p.Click("button2");
         loads("ranking");
-        waitFor(() => find("transition") == null);
+        faded();
         p.Click("back");
         loads("title");
 
         play();
         for (int i = 0; i < 6; i++) miss();
         waitFor(() => SceneManager.loadedScene == "result", 500);
-        waitFor(() => find("transition") == null);
+        faded();
         p.Click("button_ranking");
         loads("ranking");
-        waitFor(() => find("transition") == null);
+        faded();
         p.Click("back");
         loads("result");
     }

@@ -4,14 +4,6 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class startTest : playerTest {
-    void titleShown() {
-        start("title");
-        waitFor(() => find("transition") == null);
-        p.Wait(1);
-    }
-
-    void loads(string scene) { waitFor(() => SceneManager.loadedScene == scene, 200); }
-
     [Fact]
     public void logoLeadsToTheTitle() {
         start("logo");

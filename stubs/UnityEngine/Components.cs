@@ -29,13 +29,12 @@ public class Animator : Behaviour {
 public class AudioClip : Object {
 }
 
-// there is no sound device here: a shot is only counted
+// there is no sound device here
 public class AudioSource : Behaviour {
     public bool mute;
     public AudioClip clip;
-    public int shots { get; private set; }
 
-    public void PlayOneShot(AudioClip c) { shots++; }
+    public void PlayOneShot(AudioClip c) { }
 }
 
 public class ParticleSystem : Component {
