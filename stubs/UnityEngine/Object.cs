@@ -84,8 +84,6 @@ public class GameObject : Object {
         }
         return c;
     }
-
-    internal IEnumerable<Component> all { get { return components; } }
 }
 
 public class Component : Object {

@@ -109,8 +109,6 @@ public class ExecuteInEditModeAttribute : Attribute {
 
 // the frame loop of Unity's player
 public static class PlayerLoop {
-    public static int frameCount { get; private set; }
-
     public static void Frame() {
         Input.nextFrame();
         var list = SceneManagement.SceneManager.behaviours;
@@ -121,7 +119,6 @@ public static class PlayerLoop {
                 list[i].call("Update");
             }
         }
-        frameCount++;
         var next = SceneManagement.SceneManager.pending;
         if (next != null) {
             SceneManagement.SceneManager.pending = null;
