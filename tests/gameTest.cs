@@ -6,11 +6,13 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class gameTest : playerTest {
+    static readonly string[] scrolls = { "scrollA", "scrollB", "scrollC" };
+
     // how far the moving scroll goes in a frame
     float speed() {
-        var before = new[] { "scrollA", "scrollB", "scrollC" }.Select(n => x(find(n))).ToArray();
+        var before = scrolls.Select(n => x(find(n))).ToArray();
         p.Wait(1);
-        return new[] { "scrollA", "scrollB", "scrollC" }.Select((n, i) => x(find(n)) - before[i]).Max();
+        return scrolls.Select((n, i) => x(find(n)) - before[i]).Max();
     }
 
     [Fact]

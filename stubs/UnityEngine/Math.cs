@@ -25,10 +25,9 @@ public struct Vector3 {
     public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
     public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-    public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 
     public void Normalize() {
-        float m = magnitude;
+        float m = (float)Math.Sqrt(sqrMagnitude);
         if (m > 1e-5f) { x /= m; y /= m; z /= m; } else { x = y = z = 0; }
     }
 

@@ -89,7 +89,7 @@ public class GameObject : Object {
 public class Component : Object {
     GameObject owner;
 
-    internal virtual void attach(GameObject o) {
+    internal void attach(GameObject o) {
         owner = o;
         name = o.name;
     }
