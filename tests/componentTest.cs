@@ -38,6 +38,10 @@ public class componentTest {
         Assert.Equal("n0 n0 n0 n0", states());
         d.disp(1.5f);
         Assert.Equal("n1 np n5 n0", states());
+        // a shorter value pads with zeros, whatever was shown before
+        d.disp(9.75f);
+        d.disp(0.5f);
+        Assert.Equal("n0 np n5 n0", states());
     }
 
     [Fact]

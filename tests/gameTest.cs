@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -85,14 +86,24 @@ public class gameTest : playerTest {
 
     [Fact]
     public void theLevelRisesWithTimeAndFallsWithMisses() {
-        play();
-        float first = speed();
-        Assert.Equal(0.025f, first, 4);
-        p.Wait(1200);
-        Assert.Equal(0.0275f, speed(), 4);
-        miss();
-        miss();
-        Assert.Equal(0.025f, speed(), 4);
+        // the settings read the same on a device whose decimals take a comma
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try {
+            play();
+            float first = speed();
+            Assert.Equal(0.025f, first, 4);
+            p.Wait(1200);
+            Assert.Equal(0.0275f, speed(), 4);
+            miss();
+            miss();
+            Assert.Equal(0.025f, speed(), 4);
+        } finally {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -47,10 +47,10 @@ public class disp_value : MonoBehaviour
 
     public void disp(float v)
     {
-        string s_value = v.ToString();
+        string s_value = v.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         // 数字のチェック
-        for (int i = 0; i < s_value.Length && i < anim.Length; i++)
+        for (int i = 0; i < anim.Length; i++)
         {
             if (i < s_value.Length)
             {

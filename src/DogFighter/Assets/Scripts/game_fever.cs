@@ -85,7 +85,7 @@ public class game_fever : MonoBehaviour {
 					renderCm.material.color = endColor;
 					renderCm.enabled = false;
 				}
-				State = FeverState.Stable;
+				State = FeverState.Off;
 				count = 0;
 			}else{
 				if(render50.enabled){

@@ -546,7 +546,7 @@ public class gameManager : MonoBehaviour {
 			}
 			string[] split_e = h.Split( separator );
 			float val = 0.0f;
-			bool tryparse = float.TryParse( split_e[1], out val );
+			bool tryparse = float.TryParse( split_e[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val );
 
 			if ( split_e[0] == "perfect" ) {
 				PointPerfect = (int)val;
@@ -637,7 +637,7 @@ public class gameManager : MonoBehaviour {
 			}
 			string[] split_e = h.Split( delimiter_equal );
 			float val = 0.0f;
-			bool tryparse = float.TryParse( split_e[1], out val );
+			bool tryparse = float.TryParse( split_e[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val );
 
 			//スクロールの条件記述
 			if ( split_e[0] == "version" ) {		//バージョン(意味なし)
@@ -1023,19 +1023,19 @@ public class gameManager : MonoBehaviour {
 						if ( tap ) {
 							if ( distance <= 0.1f ) {
 								flag = true;
-								dataManager.Score += PointPerfect*(int)Scroll[i].ScoreRate + dataManager.Combo/50;
+								dataManager.Score += (int)(PointPerfect*Scroll[i].ScoreRate) + dataManager.Combo/50;
 								dataManager.EvalPerfect++;
 								this.dispEvaluate( Evaluate.Perfect );
 								this.Particle.emissionRate = 80.0f;
 							} else if ( distance <= 0.25f ) {
 								flag = true;
-								dataManager.Score += PointGreat*(int)Scroll[i].ScoreRate + dataManager.Combo/50;
+								dataManager.Score += (int)(PointGreat*Scroll[i].ScoreRate) + dataManager.Combo/50;
 								dataManager.EvalGreat++;
 								this.dispEvaluate( Evaluate.Great );
 								this.Particle.emissionRate = 30.0f;
 							} else {
 								flag = true;
-								dataManager.Score += PointGood*(int)Scroll[i].ScoreRate + dataManager.Combo/50;
+								dataManager.Score += (int)(PointGood*Scroll[i].ScoreRate) + dataManager.Combo/50;
 								dataManager.EvalGood++;
 								this.dispEvaluate( Evaluate.Good );
 								this.Particle.emissionRate = 20.0f;
@@ -1274,6 +1274,7 @@ public class gameManager : MonoBehaviour {
 			gameFever.finish();
 			gameCombo.gameObject.SetActive( false );
 			this.currentScroll = 0;
+			this.StageLoop = 1;
 			this.loadSetting();
 			this.loadPlayList();
 			this.nextScroll();
