@@ -877,74 +877,74 @@ public class gameManager : MonoBehaviour {
 	//ゲームメイン
 	void updatePlay () {
 		//背景を流す
-		for ( int i02 = 0; i02 < Scroll.Length; i02++ ) {
-			if ( Scroll[i02].State == 0 ) {
+		for ( int i = 0; i < Scroll.Length; i++ ) {
+			if ( Scroll[i].State == 0 ) {
 				continue;
 			} else {
-				Vector2 pos = Scroll[i02].Scroll.transform.position;
+				Vector2 pos = Scroll[i].Scroll.transform.position;
 				pos.x += this.ValidSpeed;
-				Scroll[i02].Scroll.transform.position = pos;
+				Scroll[i].Scroll.transform.position = pos;
 				//右スクロールの場合
 				if ( gameManager.energy_dir >= 0.0f ) {
 					//画面外チェック
-					for ( int j = 0; j < Scroll[i02].Button.Count; j++ ) {
-						if ( Scroll[i02].Button[j].isFade() ) {
+					for ( int j = 0; j < Scroll[i].Button.Count; j++ ) {
+						if ( Scroll[i].Button[j].isFade() ) {
 							continue;
 						}
-						Vector3 sclBtnPos = Scroll[i02].Button[j].obj.transform.position;
+						Vector3 sclBtnPos = Scroll[i].Button[j].obj.transform.position;
 						if ( sclBtnPos.x > 1.0f ) {
-							Scroll[i02].Button[j].fadeStart( false );
+							Scroll[i].Button[j].fadeStart( false );
 							dataManager.clearCombo();
 							gameCombo.disp();
 						}
 					}
 
 					//次の分をセット
-					if ( pos.x >= Scroll[i02].Width*0.5f - 3.2f - Scroll[i02].posx
-					     && Scroll[i02].State == 1 ) {
-						Scroll[i02].State = 2;
+					if ( pos.x >= Scroll[i].Width*0.5f - 3.2f - Scroll[i].posx
+					     && Scroll[i].State == 1 ) {
+						Scroll[i].State = 2;
 						this.nextScroll();
 					}
 					//終び
-					if ( pos.x >= Scroll[i02].Width*0.5f + 3.2f - Scroll[i02].posx) {
-						Scroll[i02].State = 0;
-						for ( int j = 0; j < Scroll[i02].Button.Count; j++ ) {
-							Scroll[i02].Button[j].rnd.enabled = false;
+					if ( pos.x >= Scroll[i].Width*0.5f + 3.2f - Scroll[i].posx) {
+						Scroll[i].State = 0;
+						for ( int j = 0; j < Scroll[i].Button.Count; j++ ) {
+							Scroll[i].Button[j].rnd.enabled = false;
 						}
 						continue;
 					}
 				} else {
 					//画面外チェック
-					for ( int j = 0; j < Scroll[i02].Button.Count; j++ ) {
-						if ( Scroll[i02].Button[j].isFade() ) {
+					for ( int j = 0; j < Scroll[i].Button.Count; j++ ) {
+						if ( Scroll[i].Button[j].isFade() ) {
 							continue;
 						}
-						Vector3 sclBtnPos = Scroll[i02].Button[j].obj.transform.position;
+						Vector3 sclBtnPos = Scroll[i].Button[j].obj.transform.position;
 						if ( sclBtnPos.x < -1.0f ) {
-							Scroll[i02].Button[j].fadeStart( false );
+							Scroll[i].Button[j].fadeStart( false );
 							dataManager.clearCombo();
 							gameCombo.disp();
 						}
 					}
 
 					//次の分をセット
-					if ( pos.x <= -( Scroll[i02].Width*0.5f - 3.2f - Scroll[i02].posx )
-					     && Scroll[i02].State == 1 ) {
-						Scroll[i02].State = 2;
+					if ( pos.x <= -( Scroll[i].Width*0.5f - 3.2f - Scroll[i].posx )
+					     && Scroll[i].State == 1 ) {
+						Scroll[i].State = 2;
 						this.nextScroll();
 					}
 					//終び
-					if ( pos.x <= -(Scroll[i02].Width*0.5f + 3.2f - Scroll[i02].posx) ) {
-						Scroll[i02].State = 0;
-						for ( int j = 0; j < Scroll[i02].Button.Count; j++ ) {
-							Scroll[i02].Button[j].rnd.enabled = false;
+					if ( pos.x <= -(Scroll[i].Width*0.5f + 3.2f - Scroll[i].posx) ) {
+						Scroll[i].State = 0;
+						for ( int j = 0; j < Scroll[i].Button.Count; j++ ) {
+							Scroll[i].Button[j].rnd.enabled = false;
 						}
 						continue;
 					}
 				}
 				//ボタン
-				for ( int j = 0; j < Scroll[i02].Button.Count; j++ ) {
-					Scroll[i02].Button[j].move( Scroll[i02].Speed );
+				for ( int j = 0; j < Scroll[i].Button.Count; j++ ) {
+					Scroll[i].Button[j].move( Scroll[i].Speed );
 				}
 			}
 		}
@@ -1048,31 +1048,31 @@ public class gameManager : MonoBehaviour {
 								gamePoint.disp();
 								gameTapEffect.hit();
 								//パーティクルの向きと色
-								Vector3 pear = Particle.gameObject.transform.eulerAngles;
+								Vector3 euler = Particle.gameObject.transform.eulerAngles;
 								switch ( Scroll[i].Button[j].dir )
 								{
 								case GameButton.Direction.None:
 									Particle.startColor = TapColor;
-									pear.z = 0.0f;
+									euler.z = 0.0f;
 									break;
 								case GameButton.Direction.Up:
 									Particle.startColor = UpColor;
-									pear.z = 0.0f;
+									euler.z = 0.0f;
 									break;
 								case GameButton.Direction.Down:
 									Particle.startColor = DownColor;
-									pear.z = 0.0f;
+									euler.z = 0.0f;
 									break;
 								case GameButton.Direction.Left:
 									Particle.startColor = LeftColor;
-									pear.z = 60.0f;
+									euler.z = 60.0f;
 									break;
 								case GameButton.Direction.Right:
 									Particle.startColor = RightColor;
-									pear.z = -60.0f;
+									euler.z = -60.0f;
 									break;
 								}
-								Particle.gameObject.transform.eulerAngles = pear;
+								Particle.gameObject.transform.eulerAngles = euler;
 								Particle.Play();
 								//ファンファーレ
 								if ( dataManager.Combo % 50 == 0 ) {
