@@ -240,7 +240,7 @@ public class galleryManager : MonoBehaviour
 	private void updateIntro ()
 	{
 		Count++;
-		float t = Count / (float)sceneManager.fadeIn;
+		float t = Count / sceneManager.fadeIn;
 		fade.GetComponent<Renderer>().material.color = Color.Lerp (endColor, startColor, t);
 
 		if (Count >= sceneManager.fadeIn) {
@@ -396,7 +396,7 @@ public class galleryManager : MonoBehaviour
 	private void updateOutro ()
 	{
 		Count++;
-		float t = Count / (float)sceneManager.fadeOut;
+		float t = Count / sceneManager.fadeOut;
 		fade.GetComponent<Renderer>().material.color = Color.Lerp (startColor, endColor, t);
 				
 		if (Count >= sceneManager.fadeOut) {

@@ -74,7 +74,7 @@ public class helpManager : MonoBehaviour {
 			if (Input.GetMouseButtonDown (0)) {
 				Vector3 down = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				
-				Collider2D col = Physics2D.OverlapPoint ((Vector2)down);
+				Collider2D col = Physics2D.OverlapPoint (down);
 				if (col != null) {
 					GameObject obj = col.transform.gameObject;
 					Debug.Log(obj.name);

@@ -657,13 +657,13 @@ public class gameManager : MonoBehaviour {
 				Scroll[scroll_idx].JumpSpeed = val;
 			}
 			else if ( split_e[0] == "loopspeed" ) {
-				Scroll[scroll_idx].Speed *= Mathf.Pow( val, (float)this.StageLoop );
+				Scroll[scroll_idx].Speed *= Mathf.Pow( val, this.StageLoop );
 			}
 			else if ( split_e[0] == "loopscore" ) {
-				Scroll[scroll_idx].ScoreRate *= Mathf.Pow( val, (float)this.StageLoop );
+				Scroll[scroll_idx].ScoreRate *= Mathf.Pow( val, this.StageLoop );
 			}
 			else if ( split_e[0] == "loopjumpspeed" ) {
-				Scroll[scroll_idx].JumpSpeed *= Mathf.Pow( val, (float)this.StageLoop );
+				Scroll[scroll_idx].JumpSpeed *= Mathf.Pow( val, this.StageLoop );
 			}
 			else if ( split_e[0] == "sizeposx" ) {	//スクロール位置
 				Scroll[scroll_idx].posx = val * energy_dir;
@@ -842,7 +842,7 @@ public class gameManager : MonoBehaviour {
 	//フェードアウト
 	void updateIntro () {
 		this.Count++;
-		float p = (float)this.Count / sceneManager.fadeIn;
+		float p = this.Count / sceneManager.fadeIn;
 		fade.GetComponent<Renderer>().material.color = Color.Lerp( endColor, startColor, p );
 		if ( this.Count >= sceneManager.fadeIn ) {
 			this.State = GameState.Count;
@@ -1124,7 +1124,7 @@ public class gameManager : MonoBehaviour {
 	//フェードイン
 	void updateResult () {
 		this.Count++;
-		float p = (float)this.Count / sceneManager.fadeOut;
+		float p = this.Count / sceneManager.fadeOut;
 		fade.GetComponent<Renderer>().material.color = Color.Lerp( startColor, endColor, p );
 		if ( this.Count >= sceneManager.fadeOut ) {
 			this.Count = 0;
@@ -1137,7 +1137,7 @@ public class gameManager : MonoBehaviour {
 
 	void updateOutro () {
 		this.Count++;
-		float p = (float)this.Count / sceneManager.fadeOut;
+		float p = this.Count / sceneManager.fadeOut;
 		fade.GetComponent<Renderer>().material.color = Color.Lerp( startColor, endColor, p );
 		if ( this.Count >= sceneManager.fadeOut ) {
 			this.Count = 0;
